@@ -1,5 +1,4 @@
 using Rendario.Applications.Perseus.Plugin.Interfaces;
-using Rendario.Applications.Perseus.Plugin.Interfaces.Logging;
 using Rendario.Applications.Perseus.Plugin.Interfaces.Services;
 using Rendario.Applications.Perseus.Plugin.Offline.Manager;
 using Rendario.Applications.Perseus.Plugin.Offline.ViewModels;
@@ -180,6 +179,12 @@ namespace Rendario.Applications.Perseus.Plugin.Offline.Plugin
         /// </summary>
         public void Close()
         {
+            lock (tileSetSyncObject)
+            {
+                selectionService.CurrentLayerChanged -= selectionService_CurrentLayerChanged;
+                tileSetEditViewModel?.Dispose();
+                tileSetEditViewModel = null;
+            }
         }
 
         /// <summary>
