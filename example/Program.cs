@@ -23,6 +23,7 @@ namespace Rendario.Applications.Perseus.Plugin.Offline.Example
             Console.WriteLine($"{plugin.Name} {plugin.Version}, offers: {string.Join(", ", plugin.GetServices<object>())}");
 
             var control = serviceFactory.GetService<UIPopulationService>().Controls.Single();
+            var selectionService = serviceFactory.GetService<SelectionService>();
             var layers = new ILayer[]
             {
                 new TileLayer { Name = "Tile layer of this plugin", PluginGuid = plugin.PluginGuid },
@@ -31,7 +32,7 @@ namespace Rendario.Applications.Perseus.Plugin.Offline.Example
             };
             foreach (var layer in layers)
             {
-                serviceFactory.GetService<SelectionService>().CurrentLayer = layer;
+                selectionService.CurrentLayer = layer;
                 var canServe = layer is ITileLayer tileLayer ? $", CanServe: {control.CanServe(tileLayer)}" : string.Empty;
                 Console.WriteLine($"{layer.Name}{canServe}, DataContext: {control.Control.DataContext ?? "none"}");
             }
